@@ -1777,7 +1777,7 @@ namespace ProjectA.ClientHost
             this.dataGridView3.ColumnCount = 12;
 
             this.dataGridView3.Columns[0].Name = "Index";
-            this.dataGridView3.Columns[0].Width = 0;
+            this.dataGridView3.Columns[0].Width = 5;
             this.dataGridView3.Columns[0].Frozen = false;
             this.dataGridView3.Columns[0].Resizable = DataGridViewTriState.False;
             this.dataGridView3.Columns[0].Visible = false;
@@ -1787,7 +1787,7 @@ namespace ProjectA.ClientHost
             this.dataGridView3.Columns[1].Frozen = false;
 
             this.dataGridView3.Columns[2].Name = "Product Link (Select text in cell, right click to get copy menu)";
-            this.dataGridView3.Columns[2].Width = 0;
+            this.dataGridView3.Columns[2].Width = 5;
             this.dataGridView3.Columns[2].Frozen = false;
             this.dataGridView3.Columns[2].DefaultCellStyle.ForeColor = Color.White;
             this.dataGridView3.Columns[2].DefaultCellStyle.SelectionForeColor = this.dataGridView3.DefaultCellStyle.SelectionBackColor;
@@ -1813,7 +1813,7 @@ namespace ProjectA.ClientHost
             this.dataGridView3.Columns[7].Frozen = false;
 
             this.dataGridView3.Columns[8].Name = "Price (USD)";
-            this.dataGridView3.Columns[8].Width = 0;
+            this.dataGridView3.Columns[8].Width = 5;
             this.dataGridView3.Columns[8].Frozen = false;
             this.dataGridView3.Columns[8].Visible = false;
 
@@ -1826,7 +1826,7 @@ namespace ProjectA.ClientHost
             this.dataGridView3.Columns[10].Frozen = false;
 
             this.dataGridView3.Columns[11].Name = "Product SKU";
-            this.dataGridView3.Columns[11].Width = 0;
+            this.dataGridView3.Columns[11].Width = 5;
             this.dataGridView3.Columns[11].Frozen = false;
             this.dataGridView3.Columns[11].Resizable = DataGridViewTriState.False;
             this.dataGridView3.Columns[11].Visible = false;
@@ -2622,6 +2622,10 @@ namespace ProjectA.ClientHost
             catch (UnauthorizedAccessException)
             {
                 return false;
+            }
+            catch (PlatformNotSupportedException)
+            {
+                return true;
             }
         }
 

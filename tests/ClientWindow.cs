@@ -1,0 +1,201 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ProjectA.ClientHost.Tests
+{
+    // Starts the client through Program.Main on a UI thread of its own, and lets a test act on it as a user does:
+    // click, right click, choose from the context menu, read and close the message boxes.
+    public sealed class ClientWindow : IDisposable
+    {
+        private const BindingFlags AnyMember = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        public static readonly string RepoRoot = FindRepoRoot();
+
+        public FrmClient Form;
+        private readonly Thread uiThread;
+
+        // A new empty home for the client's data and the MetaTrader folders; GlobalVariable's paths point into it
+        public static string NewHome()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "clienthost-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(home, "data"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, "config"));
+            Environment.SetEnvironmentVariable("TZDIR", Path.Combine(RepoRoot, "stubs", "zoneinfo"));
+            GlobalVariable.SetClientFolder();
+            GlobalVariable.CheckCreateAppDataFolder(GlobalVariable.appDataFolderPath);
+            return home;
+        }
+
+        // The stand-in store server on free ports, with the client's settings pointed at it
+        public static StoreServer.Server StartServer()
+        {
+            int tcpPort = FreePort(), httpPort = FreePort();
+            StoreServer.Server server = new StoreServer.Server(Path.Combine(RepoRoot, "stubs", "StoreServer", "files"), IPAddress.Loopback, tcpPort, httpPort);
+            server.Start();
+            GlobalVariable.serverPortNumber = tcpPort;
+            return server;
+        }
+
+        public ClientWindow()
+        {
+            ManualResetEventSlim opened = new ManualResetEventSlim();
+            uiThread = new Thread(() =>
+            {
+                EventHandler idle = null;
+                idle = (sender, e) =>
+                {
+                    Form = Application.OpenForms.OfType<FrmClient>().FirstOrDefault(f => f.IsHandleCreated);
+                    if (Form != null) { Application.Idle -= idle; opened.Set(); }
+                };
+                Application.Idle += idle;
+                typeof(FrmClient).Assembly.EntryPoint.Invoke(null, null);
+            });
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.IsBackground = true;
+            uiThread.Start();
+            Assert.True(opened.Wait(TimeSpan.FromSeconds(30)), "The client's window did not open.");
+        }
+
+        public T Get<T>(string fieldName)
+        {
+            return (T)typeof(FrmClient).GetField(fieldName, AnyMember).GetValue(Form);
+        }
+
+        public T Read<T>(Func<T> read)
+        {
+            return (T)Form.Invoke(read);
+        }
+
+        public void Do(Action action)
+        {
+            Form.Invoke(action);
+        }
+
+        public string[] Lines(string listBoxName)
+        {
+            return Read(() => Get<ListBox>(listBoxName).Items.Cast<object>().Select(item => item.ToString()).ToArray());
+        }
+
+        public void WaitFor(Func<bool> condition, string what)
+        {
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while (!Read(condition))
+            {
+                Assert.True(DateTime.Now < until, "Timed out waiting for: " + what);
+                Thread.Sleep(50);
+            }
+        }
+
+        // Clicks the button as a user does: nothing happens while it is disabled or hidden
+        public void Click(string buttonName)
+        {
+            Form.BeginInvoke((Action)(() => Get<Button>(buttonName).PerformClick()));
+            Read(() => true);
+        }
+
+        public void SelectTab(string tabControlName, string tabText)
+        {
+            Do(() =>
+            {
+                TabControl tabs = Get<TabControl>(tabControlName);
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(page => page.Text.Trim() == tabText);
+            });
+        }
+
+        // Right clicks the control at the point and chooses the item of the context menu that opens
+        public void ChooseFromContextMenu(string controlName, Func<Control, Point> where, string itemText)
+        {
+            Form.BeginInvoke((Action)(() =>
+            {
+                Control control = Get<Control>(controlName);
+                Point point = where(control);
+                typeof(Control).GetMethod("OnMouseClick", AnyMember).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Right, 1, point.X, point.Y, 0) });
+            }));
+            Menu menu = null;
+            WaitFor(() => (menu = OpenContextMenu()) != null, "the context menu");
+            Form.BeginInvoke((Action)(() =>
+            {
+                object tracker = typeof(Menu).GetField("tracker", AnyMember).GetValue(menu);
+                tracker.GetType().GetMethod("Deactivate", AnyMember).Invoke(tracker, null);
+                menu.MenuItems.Cast<MenuItem>().First(item => item.Text == itemText).PerformClick();
+            }));
+        }
+
+        // Mono shows a context menu in a PopUpWindow among the toolkit's windows
+        private static Menu OpenContextMenu()
+        {
+            Hashtable windows = (Hashtable)typeof(Form).Assembly.GetType("System.Windows.Forms.Hwnd").GetField("windows", AnyMember).GetValue(null);
+            lock (windows)
+            {
+                foreach (object hwnd in windows.Values)
+                {
+                    Control control = Control.FromHandle((IntPtr)hwnd.GetType().GetField("handle", AnyMember).GetValue(hwnd));
+                    if (control != null && control.GetType().Name == "PopUpWindow" && control.Visible)
+                    {
+                        return (Menu)control.GetType().GetField("menu", AnyMember).GetValue(control);
+                    }
+                }
+            }
+            return null;
+        }
+
+        // Waits for the next message box, closes it and returns its text
+        public string CloseMessageBox()
+        {
+            Form box = null;
+            WaitFor(() => (box = OpenMessageBox()) != null, "a message box");
+            return Read(() =>
+            {
+                string text = (string)box.GetType().GetField("msgbox_text", AnyMember).GetValue(box);
+                box.Close();
+                return text;
+            });
+        }
+
+        public bool MessageBoxOpen()
+        {
+            return Read(() => OpenMessageBox() != null);
+        }
+
+        private static Form OpenMessageBox()
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm" && form.Visible);
+        }
+
+        public void Dispose()
+        {
+            Form.BeginInvoke((Action)(() =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form != Form).ToArray()) { box.Close(); }
+                Form.Close();
+            }));
+            uiThread.Join(TimeSpan.FromSeconds(10));
+        }
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static string FindRepoRoot()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(folder, "stubs", "zoneinfo"))) { folder = Path.GetDirectoryName(folder.TrimEnd(Path.DirectorySeparatorChar)); }
+            return folder;
+        }
+    }
+}

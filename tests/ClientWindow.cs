@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -22,7 +23,7 @@ namespace ProjectA.ClientHost.Tests
         public static readonly string RepoRoot = FindRepoRoot();
 
         public FrmClient Form;
-        private readonly Thread uiThread;
+        private readonly ManualResetEventSlim closed = new ManualResetEventSlim();
 
         // A new empty home for the client's data and the MetaTrader folders; GlobalVariable's paths point into it
         public static string NewHome()
@@ -46,10 +47,13 @@ namespace ProjectA.ClientHost.Tests
             return server;
         }
 
+        // Mono's WindowsFormsSynchronizationContext stays bound to the first UI thread, so every window runs on this one
+        private static readonly BlockingCollection<Action> uiThreadWork = StartUiThread();
+
         public ClientWindow()
         {
             ManualResetEventSlim opened = new ManualResetEventSlim();
-            uiThread = new Thread(() =>
+            uiThreadWork.Add(() =>
             {
                 EventHandler idle = null;
                 idle = (sender, e) =>
@@ -59,11 +63,19 @@ namespace ProjectA.ClientHost.Tests
                 };
                 Application.Idle += idle;
                 typeof(FrmClient).Assembly.EntryPoint.Invoke(null, null);
+                closed.Set();
             });
-            uiThread.SetApartmentState(ApartmentState.STA);
-            uiThread.IsBackground = true;
-            uiThread.Start();
             Assert.True(opened.Wait(TimeSpan.FromSeconds(30)), "The client's window did not open.");
+        }
+
+        private static BlockingCollection<Action> StartUiThread()
+        {
+            BlockingCollection<Action> work = new BlockingCollection<Action>();
+            Thread thread = new Thread(() => { foreach (Action action in work.GetConsumingEnumerable()) { action(); } });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            return work;
         }
 
         public T Get<T>(string fieldName)
@@ -91,7 +103,7 @@ namespace ProjectA.ClientHost.Tests
             DateTime until = DateTime.Now.AddSeconds(20);
             while (!Read(condition))
             {
-                Assert.True(DateTime.Now < until, "Timed out waiting for: " + what);
+                Assert.True(DateTime.Now < until, "Timed out waiting for: " + what + "; the Journal ends: " + string.Join(" | ", Lines("listLog").Reverse().Take(3)));
                 Thread.Sleep(50);
             }
         }
@@ -101,6 +113,24 @@ namespace ProjectA.ClientHost.Tests
         {
             Form.BeginInvoke((Action)(() => Get<Button>(buttonName).PerformClick()));
             Read(() => true);
+        }
+
+        public void Type(string textBoxName, string text)
+        {
+            Do(() => Get<TextBox>(textBoxName).Text = text);
+        }
+
+        // Hands the client a message as its socket library does when the server sends one
+        public void Receive(string message)
+        {
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(message);
+            Form.BeginInvoke((Action)(() => typeof(FrmClient).GetMethod("terminalClient_MessageRecived", AnyMember).Invoke(Form, new object[] { null, bytes })));
+            Read(() => true);
+        }
+
+        public bool Enabled(string controlName)
+        {
+            return Read(() => Get<Control>(controlName).Enabled);
         }
 
         public void SelectTab(string tabControlName, string tabText)
@@ -179,7 +209,7 @@ namespace ProjectA.ClientHost.Tests
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form != Form).ToArray()) { box.Close(); }
                 Form.Close();
             }));
-            uiThread.Join(TimeSpan.FromSeconds(10));
+            Assert.True(closed.Wait(TimeSpan.FromSeconds(10)), "The client's window did not close.");
         }
 
         private static int FreePort()

@@ -179,17 +179,24 @@ namespace ProjectA.ClientHost.Tests
             return null;
         }
 
-        // Waits for the next message box, closes it and returns its text
+        // Waits for the next message box, closes it, waits until the code that showed it goes on, and returns its text
         public string CloseMessageBox()
         {
             Form box = null;
             WaitFor(() => (box = OpenMessageBox()) != null, "a message box");
-            return Read(() =>
+            string text = Read(() =>
             {
-                string text = (string)box.GetType().GetField("msgbox_text", AnyMember).GetValue(box);
                 box.Close();
-                return text;
+                return (string)box.GetType().GetField("msgbox_text", AnyMember).GetValue(box);
             });
+            FieldInfo isModal = typeof(Form).GetField("is_modal", AnyMember);
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while ((bool)isModal.GetValue(box))
+            {
+                Assert.True(DateTime.Now < until, "The message box \"" + text + "\" did not close.");
+                Thread.Sleep(20);
+            }
+            return text;
         }
 
         public bool MessageBoxOpen()
@@ -202,14 +209,24 @@ namespace ProjectA.ClientHost.Tests
             return Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm" && form.Visible);
         }
 
+        // Closes the message boxes and the window; Mono drops a close that comes while a modal box is still winding down, so it asks again
         public void Dispose()
         {
-            Form.BeginInvoke((Action)(() =>
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while (!closed.IsSet && DateTime.Now < until)
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form != Form).ToArray()) { box.Close(); }
-                Form.Close();
-            }));
-            Assert.True(closed.Wait(TimeSpan.FromSeconds(10)), "The client's window did not close.");
+                try
+                {
+                    Form.BeginInvoke((Action)(() =>
+                    {
+                        foreach (Form other in Application.OpenForms.Cast<Form>().Where(form => form != Form).ToArray()) { other.Close(); }
+                        Form.Close();
+                    }));
+                }
+                catch (InvalidOperationException) { }
+                closed.Wait(TimeSpan.FromSeconds(1));
+            }
+            Assert.True(closed.IsSet, "The client's window did not close.");
         }
 
         private static int FreePort()

@@ -1309,7 +1309,7 @@ namespace ProjectA.ClientHost
                 string SKU = dt[2].Trim();
 
                 int index1 = GetIndexByValueInAList(SKU, this.marketProductSKUList);
-                if (cSender != null && cSender.Name.Contains("dataGridView3") && index1 >= 0)
+                if (cSender != null && (cSender.Name ?? "").Contains("dataGridView3") && index1 >= 0)
                 {
                     double fee = productFeeList[index1];
                     if (this.marketInstalledList[index1] == false && fee > 0)
@@ -1937,7 +1937,7 @@ namespace ProjectA.ClientHost
                 return;
             }
 
-            System.Diagnostics.Process.Start(productPageUri.AbsoluteUri);
+            GlobalVariable.OpenFolderPath(productPageUri.AbsoluteUri);
         }
 
         private void openInstalledFolder(object sender, EventArgs e)
@@ -2402,7 +2402,7 @@ namespace ProjectA.ClientHost
 
                     for (int i = 0; i < folders.Length; i++)
                     {
-                        string destFolder = folders[i] + "\\" + MQLMainFolderName + " \\" + MQLSubFolderName + "\\";
+                        string destFolder = folders[i] + "\\" + MQLMainFolderName + "\\" + MQLSubFolderName + "\\";
                         if (Directory.Exists(destFolder))
                         {
                             string fRepositoryFileName_x99 = destFolder + fileName;

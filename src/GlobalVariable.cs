@@ -43,9 +43,18 @@ namespace ProjectA.ClientHost
             if (!Directory.Exists(folderPath)) { Directory.CreateDirectory(folderPath); }
         }
 
+        // Hands a folder or a web address to the desktop; elsewhere than Windows through xdg-open
+        // (Mono's Process.Start of a folder or an address finds no handler here)
         public static void OpenFolderPath(string folderPath)
         {
-            Process.Start(folderPath);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                Process.Start(folderPath);
+            }
+            else
+            {
+                Process.Start("xdg-open", "\"" + folderPath.Replace('\\', '/') + "\"");
+            }
         }
         #endregion
 

@@ -24,6 +24,7 @@ namespace ProjectA.ClientHost.Tests
 
         public FrmClient Form;
         private readonly ManualResetEventSlim closed = new ManualResetEventSlim();
+        private Exception thrown;
 
         // A new empty home for the client's data and the MetaTrader folders; GlobalVariable's paths point into it
         public static string NewHome()
@@ -78,6 +79,16 @@ namespace ProjectA.ClientHost.Tests
             return work;
         }
 
+        // Runs the action on the UI thread without waiting, as the toolkit runs a user's click; what it throws fails the test
+        private void Post(Action action)
+        {
+            Form.BeginInvoke((Action)(() =>
+            {
+                try { action(); }
+                catch (Exception e) { thrown = e is TargetInvocationException ? e.InnerException : e; }
+            }));
+        }
+
         public T Get<T>(string fieldName)
         {
             return (T)typeof(FrmClient).GetField(fieldName, AnyMember).GetValue(Form);
@@ -103,7 +114,8 @@ namespace ProjectA.ClientHost.Tests
             DateTime until = DateTime.Now.AddSeconds(20);
             while (!Read(condition))
             {
-                Assert.True(DateTime.Now < until, "Timed out waiting for: " + what + "; the Journal ends: " + string.Join(" | ", Lines("listLog").Reverse().Take(3)));
+                if (thrown != null) { throw new InvalidOperationException("The client threw while the test waited for: " + what, thrown); }
+                Assert.True(DateTime.Now < until, "Timed out waiting for: " + what + "; the Journal ends: " + string.Join(" | ", Lines("listLog").Reverse().Take(3))));
                 Thread.Sleep(50);
             }
         }
@@ -111,7 +123,7 @@ namespace ProjectA.ClientHost.Tests
         // Clicks the button as a user does: nothing happens while it is disabled or hidden
         public void Click(string buttonName)
         {
-            Form.BeginInvoke((Action)(() => Get<Button>(buttonName).PerformClick()));
+            Post(() => Get<Button>(buttonName).PerformClick());
             Read(() => true);
         }
 
@@ -124,13 +136,28 @@ namespace ProjectA.ClientHost.Tests
         public void Receive(string message)
         {
             byte[] bytes = System.Text.Encoding.UTF8.GetBytes(message);
-            Form.BeginInvoke((Action)(() => typeof(FrmClient).GetMethod("terminalClient_MessageRecived", AnyMember).Invoke(Form, new object[] { null, bytes })));
+            Post(() => typeof(FrmClient).GetMethod("terminalClient_MessageRecived", AnyMember).Invoke(Form, new object[] { null, bytes }));
             Read(() => true);
         }
 
         public bool Enabled(string controlName)
         {
             return Read(() => Get<Control>(controlName).Enabled);
+        }
+
+        public void LogIn(string email, string orderID, string pin)
+        {
+            Type("txtEmail_B", email);
+            Type("txtOrderID_B", orderID);
+            Type("txtPinNumber_B", pin);
+            Click("cmdConnect_B");
+            WaitFor(() => StoreProducts().Length == 3, "the store to fill from the server's market list");
+        }
+
+        // The product names in the MetaTrader Store grid; call on the UI thread
+        public string[] StoreProducts()
+        {
+            return Get<DataGridView>("dataGridView3").Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells[1].Value.ToString()).ToArray();
         }
 
         public void SelectTab(string tabControlName, string tabText)
@@ -145,20 +172,20 @@ namespace ProjectA.ClientHost.Tests
         // Right clicks the control at the point and chooses the item of the context menu that opens
         public void ChooseFromContextMenu(string controlName, Func<Control, Point> where, string itemText)
         {
-            Form.BeginInvoke((Action)(() =>
+            Post(() =>
             {
                 Control control = Get<Control>(controlName);
                 Point point = where(control);
                 typeof(Control).GetMethod("OnMouseClick", AnyMember).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Right, 1, point.X, point.Y, 0) });
-            }));
+            });
             Menu menu = null;
             WaitFor(() => (menu = OpenContextMenu()) != null, "the context menu");
-            Form.BeginInvoke((Action)(() =>
+            Post(() =>
             {
                 object tracker = typeof(Menu).GetField("tracker", AnyMember).GetValue(menu);
                 tracker.GetType().GetMethod("Deactivate", AnyMember).Invoke(tracker, null);
                 menu.MenuItems.Cast<MenuItem>().First(item => item.Text == itemText).PerformClick();
-            }));
+            });
         }
 
         // Mono shows a context menu in a PopUpWindow among the toolkit's windows
@@ -227,6 +254,7 @@ namespace ProjectA.ClientHost.Tests
                 closed.Wait(TimeSpan.FromSeconds(1));
             }
             Assert.True(closed.IsSet, "The client's window did not close.");
+            Assert.Null(thrown);
         }
 
         private static int FreePort()

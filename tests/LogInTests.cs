@@ -7,15 +7,6 @@ namespace ProjectA.ClientHost.Tests
 {
     public class LogInTests
     {
-        public static void LogIn(ClientWindow client, string email, string orderID, string pin)
-        {
-            client.Type("txtEmail_B", email);
-            client.Type("txtOrderID_B", orderID);
-            client.Type("txtPinNumber_B", pin);
-            client.Click("cmdConnect_B");
-            client.WaitFor(() => StartTests.StoreProducts(client).Length == 3, "the store to fill from the server's market list");
-        }
-
         [Fact]
         public void FreeUserLogsInAndSeesTheServersStoreAndMessages()
         {
@@ -23,10 +14,10 @@ namespace ProjectA.ClientHost.Tests
             using (StoreServer.Server server = ClientWindow.StartServer())
             using (ClientWindow client = new ClientWindow())
             {
-                Assert.Empty(client.Read(() => StartTests.StoreProducts(client)));
+                Assert.Empty(client.Read(() => client.StoreProducts()));
                 Assert.False(client.Enabled("cmdDownloadMarket"));
 
-                LogIn(client, "", "00000", "");
+                client.LogIn("", "00000", "");
 
                 Assert.False(client.Enabled("cmdConnect_B"));
                 Assert.True(client.Enabled("cmdClose_B"));
@@ -44,7 +35,7 @@ namespace ProjectA.ClientHost.Tests
             {
                 using (ClientWindow client = new ClientWindow())
                 {
-                    LogIn(client, "buyer@example.com", "12345", "54321");
+                    client.LogIn("buyer@example.com", "12345", "54321");
                     Assert.True(client.Enabled("cmdClose_B"));
                 }
                 using (ClientWindow client = new ClientWindow())
@@ -62,7 +53,7 @@ namespace ProjectA.ClientHost.Tests
             using (StoreServer.Server server = ClientWindow.StartServer())
             using (ClientWindow client = new ClientWindow())
             {
-                LogIn(client, "", "00000", "");
+                client.LogIn("", "00000", "");
                 client.Click("cmdClose_B");
 
                 client.WaitFor(() => client.Get<System.Windows.Forms.ListBox>("listLog").Items.Cast<object>().Last().ToString().EndsWith("Server has been disconnected!"), "the connection to close");
@@ -78,14 +69,14 @@ namespace ProjectA.ClientHost.Tests
             using (StoreServer.Server server = ClientWindow.StartServer())
             using (ClientWindow client = new ClientWindow())
             {
-                LogIn(client, "", "00000", "");
+                client.LogIn("", "00000", "");
                 File.Delete(GlobalVariable.marketInfoFilePath);
 
                 client.Click("cmdDownloadMarket");
 
                 client.WaitFor(() => client.Get<System.Windows.Forms.ListBox>("listLog").Items.Cast<object>().Count(line => line.ToString().EndsWith("(Download: True)")) == 2, "the second download");
                 Assert.True(File.Exists(GlobalVariable.marketInfoFilePath));
-                Assert.Equal(3, client.Read(() => StartTests.StoreProducts(client)).Length);
+                Assert.Equal(3, client.Read(() => client.StoreProducts()).Length);
             }
         }
 

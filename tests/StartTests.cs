@@ -16,7 +16,7 @@ namespace ProjectA.ClientHost.Tests
             using (ClientWindow client = new ClientWindow())
             {
                 Assert.EndsWith("Application Initialized successfully.", client.Lines("listLog").Last());
-                Assert.Equal(new[] { "Trend Follower Expert", "Volume Profile Indicator", "Session Highlighter Indicator" }, client.Read(() => StoreProducts(client)));
+                Assert.Equal(new[] { "Trend Follower Expert", "Volume Profile Indicator", "Session Highlighter Indicator" }, client.Read(() => client.StoreProducts()));
 
                 string[] sessions = client.Read(() => client.Get<DataGridView>("dataGridView2").Rows.Cast<DataGridViewRow>().Select(row => (string)row.HeaderCell.Value).ToArray());
                 Assert.Equal(5, sessions.Length);
@@ -28,9 +28,5 @@ namespace ProjectA.ClientHost.Tests
             }
         }
 
-        public static string[] StoreProducts(ClientWindow client)
-        {
-            return client.Get<DataGridView>("dataGridView3").Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells[1].Value.ToString()).ToArray();
-        }
     }
 }

@@ -115,7 +115,7 @@ namespace ProjectA.ClientHost.Tests
             while (!Read(condition))
             {
                 if (thrown != null) { throw new InvalidOperationException("The client threw while the test waited for: " + what, thrown); }
-                Assert.True(DateTime.Now < until, "Timed out waiting for: " + what + "; the Journal ends: " + string.Join(" | ", Lines("listLog").Reverse().Take(3))));
+                Assert.True(DateTime.Now < until, "Timed out waiting for: " + what + "; the Journal ends: " + string.Join(" | ", Lines("listLog").Reverse().Take(3)));
                 Thread.Sleep(50);
             }
         }

@@ -17,7 +17,7 @@ namespace StoreServer
 {
     public class Server : IDisposable
     {
-        public const string MarketFileName = "market.csv";
+        private const string MarketFileName = "market.csv";
         public readonly List<string> LicenceLines = new List<string>();
 
         private readonly string filesFolder;

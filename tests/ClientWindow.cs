@@ -21,6 +21,7 @@ namespace ProjectA.ClientHost.Tests
     {
         private const BindingFlags AnyMember = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         public static readonly string RepoRoot = FindRepoRoot();
+        public static readonly string StandInMarketFile = Path.Combine(RepoRoot, "stubs", "StoreServer", "files", "market.csv");
 
         public FrmClient Form;
         private readonly ManualResetEventSlim closed = new ManualResetEventSlim();
@@ -42,7 +43,7 @@ namespace ProjectA.ClientHost.Tests
         public static StoreServer.Server StartServer()
         {
             int tcpPort = FreePort(), httpPort = FreePort();
-            StoreServer.Server server = new StoreServer.Server(Path.Combine(RepoRoot, "stubs", "StoreServer", "files"), IPAddress.Loopback, tcpPort, httpPort);
+            StoreServer.Server server = new StoreServer.Server(Path.GetDirectoryName(StandInMarketFile), IPAddress.Loopback, tcpPort, httpPort);
             server.Start();
             GlobalVariable.serverPortNumber = tcpPort;
             return server;

@@ -78,7 +78,7 @@ namespace ProjectA.ClientHost.Tests
         public void StoreMenuRefusesWhatTheRowDoesNotAllowWithoutAskingTheServer()
         {
             ClientWindow.NewHome();
-            File.Copy(Path.Combine(ClientWindow.RepoRoot, "stubs", "StoreServer", "files", "market.csv"), GlobalVariable.marketInfoFilePath);
+            File.Copy(ClientWindow.StandInMarketFile, GlobalVariable.marketInfoFilePath);
             using (StoreServer.Server server = ClientWindow.StartServer())
             using (ClientWindow client = new ClientWindow())
             {
@@ -111,7 +111,7 @@ namespace ProjectA.ClientHost.Tests
             File.WriteAllText(Path.Combine(home, "bin", "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + opened + "'\n");
             System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(home, "bin", "xdg-open")).WaitForExit();
             Environment.SetEnvironmentVariable("PATH", Path.Combine(home, "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
-            File.WriteAllText(GlobalVariable.marketInfoFilePath, File.ReadLines(Path.Combine(ClientWindow.RepoRoot, "stubs", "StoreServer", "files", "market.csv")).First() + "\n"
+            File.WriteAllText(GlobalVariable.marketInfoFilePath, File.ReadLines(ClientWindow.StandInMarketFile).First() + "\n"
                 + "1,FREEIND,Session Highlighter Indicator,https://example.com/products/FREEIND,0,1.0,0,Indicator,MT4 Indicator,0,\n"
                 + "2,MIRROR,Mirror Indicator,ftp://example.com/mirror,0,1.0,0,Indicator,MT4 Indicator,0,\n");
             using (ClientWindow client = new ClientWindow())

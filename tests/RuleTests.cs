@@ -64,7 +64,7 @@ namespace ProjectA.ClientHost.Tests
         {
             ClientWindow.NewHome();
             File.WriteAllText(GlobalVariable.userOrderInfoPath1, "00000,WEEK-TL1W,someone@example.com,Week,MT4 Expert\n");
-            File.WriteAllText(GlobalVariable.marketInfoFilePath, File.ReadLines(Path.Combine(ClientWindow.RepoRoot, "stubs", "StoreServer", "files", "market.csv")).First() + "\n"
+            File.WriteAllText(GlobalVariable.marketInfoFilePath, File.ReadLines(ClientWindow.StandInMarketFile).First() + "\n"
                 + "1,WEEK,Week,https://example.com/1,7,1.0,10,Expert,MT4 Expert,0,\n"
                 + "2,TEN,Ten,https://example.com/2,10,1.0,10,Expert,MT4 Expert,0,\n"
                 + "3,MONTH,Month,https://example.com/3,31,1.0,10,Expert,MT4 Expert,0,\n"

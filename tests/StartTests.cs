@@ -11,7 +11,7 @@ namespace ProjectA.ClientHost.Tests
         public void StartLogsListsTheCachedMarketFileAndShowsEachTradingSessionWithItsClock()
         {
             ClientWindow.NewHome();
-            File.Copy(Path.Combine(ClientWindow.RepoRoot, "stubs", "StoreServer", "files", "market.csv"), GlobalVariable.marketInfoFilePath);
+            File.Copy(ClientWindow.StandInMarketFile, GlobalVariable.marketInfoFilePath);
 
             using (ClientWindow client = new ClientWindow())
             {

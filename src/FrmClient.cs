@@ -1261,10 +1261,13 @@ namespace ProjectA.ClientHost
 
         private void cmdResetActivation_Click_WorkerThread()
         {
-            this.cmdResetActivation.Enabled = false;
+            this.BeginInvoke((ThreadStart)(() => this.cmdResetActivation.Enabled = false));
 
             Thread.Sleep(5000);
-            this.cmdResetActivation.Enabled = true;
+            if (this.IsHandleCreated)
+            {
+                this.BeginInvoke((ThreadStart)(() => this.cmdResetActivation.Enabled = true));
+            }
         }
 
         private void cmdProductDownload_B_Click(object sender, EventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -177,10 +178,16 @@ namespace ProjectA.ClientHost.Tests
                 LogInWithLicence(client, server, "2.1");
                 Assert.Equal("True", client.Read(() => client.Get<ListView>("listView1").Items[0].SubItems[7].Text));
 
+                List<bool> changedOffTheUiThread = new List<bool>();
+                client.Do(() => client.Get<Button>("cmdResetActivation").EnabledChanged += (sender, e) => changedOffTheUiThread.Add(((Control)sender).InvokeRequired));
+
                 client.Click("cmdResetActivation");
 
                 Assert.False(File.Exists(GlobalVariable.userOrderInfoPath1));
                 Assert.False(File.Exists(GlobalVariable.userOrderInfoPath2));
+                // The button is off for 5 seconds, and both changes happen on the window's own thread
+                client.WaitFor(() => changedOffTheUiThread.Count == 2 && client.Get<Button>("cmdResetActivation").Enabled, "Reset Installation to be enabled again");
+                Assert.Equal(new[] { false, false }, changedOffTheUiThread);
             }
         }
 

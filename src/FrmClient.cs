@@ -211,7 +211,7 @@ namespace ProjectA.ClientHost
                 txtInstallNote_S.Items.Add("MT4 Indicator");
                 txtInstallNote_S.Items.Add("MT4 Expert");
                 txtInstallNote_S.Items.Add("MT5 Indicator");
-                txtInstallNote_S.Items.Add("MT4 Expert");
+                txtInstallNote_S.Items.Add("MT5 Expert");
                 txtInstallNote_S.Items.Add("MT4/MT5 Expert");
                 txtInstallNote_S.Items.Add("EBook");
                 txtInstallNote_S.Items.Add("Manual");

@@ -1095,7 +1095,7 @@ namespace ProjectA.ClientHost
             this.cmdConnect_B.Enabled = true;
             this.cmdClose_B.Enabled = false;
 
-            for (int i = 0; i < listView1.Items.Count; i = i - 1 + 1)
+            for (int i = 0; i < listView1.Items.Count; )
             {
                 listView1.Items[i].Remove();
             }
@@ -1108,7 +1108,7 @@ namespace ProjectA.ClientHost
             this.cmdConnect_B.Enabled = true;
             this.cmdClose_B.Enabled = false;
 
-            for (int i = 0; i < listView1.Items.Count; i = i - 1 + 1)
+            for (int i = 0; i < listView1.Items.Count; )
             {
                 listView1.Items[i].Remove();
             }
@@ -1446,7 +1446,7 @@ namespace ProjectA.ClientHost
                 }
 
                 //Display available list:Start
-                for (int j = 0; j < listView1.Items.Count; j = j - 1 + 1)
+                for (int j = 0; j < listView1.Items.Count; )
                 {
                     listView1.Items[j].Remove();
                 }
@@ -2217,7 +2217,7 @@ namespace ProjectA.ClientHost
             this.cmdConnect_S.Enabled = true;
             this.cmdClose_S.Enabled = false;
 
-            for (int i = 0; i < listView2.Items.Count; i = i - 1 + 1)
+            for (int i = 0; i < listView2.Items.Count; )
             {
                 listView2.Items[i].Remove();
             }

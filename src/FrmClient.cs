@@ -19,7 +19,6 @@ using System.IO.Compression;
 using Communication.Sockets.Core;
 using Communication.Sockets.Core.Client;
 using ProjectA.ClientHost.Properties;
-using ProjectA.ClientHost;
 
 
 namespace ProjectA.ClientHost
@@ -187,7 +186,7 @@ namespace ProjectA.ClientHost
 
                 if (!File.Exists(GlobalVariable.marketInfoFilePath))
                 {
-                    string column = Resources.MarketInfo.ToString();
+                    string column = Resources.MarketInfo;
                     File.WriteAllText(GlobalVariable.marketInfoFilePath, column);
                 }
 
@@ -289,11 +288,11 @@ namespace ProjectA.ClientHost
 
             if (dt.Columns.Count >= 7)
             {
-                string colName1 = dt.Columns[2].ColumnName.ToString();
-                string colName2 = dt.Columns[3].ColumnName.ToString();
-                string colName3 = dt.Columns[4].ColumnName.ToString();
-                string colName4 = dt.Columns[5].ColumnName.ToString();
-                string colName5 = dt.Columns[6].ColumnName.ToString();
+                string colName1 = dt.Columns[2].ColumnName;
+                string colName2 = dt.Columns[3].ColumnName;
+                string colName3 = dt.Columns[4].ColumnName;
+                string colName4 = dt.Columns[5].ColumnName;
+                string colName5 = dt.Columns[6].ColumnName;
 
                 if (dt.Rows.Count > 0)
                 {
@@ -711,7 +710,7 @@ namespace ProjectA.ClientHost
                 }
                 wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(wc_DownloadProgressChanged);
 
-                wc.DownloadFileAsync(ur, fileName.Trim(), (object)fName);
+                wc.DownloadFileAsync(ur, fileName.Trim(), fName);
 
                 return true;
             }
@@ -2347,8 +2346,8 @@ namespace ProjectA.ClientHost
             if (dt.Columns.Count <= columnIndex1) { return -1; }
             if (dt.Columns.Count <= columnIndex2) { return -1; }
 
-            string column1 = dt.Columns[columnIndex1].ColumnName.ToString();
-            string column2 = dt.Columns[columnIndex2].ColumnName.ToString();
+            string column1 = dt.Columns[columnIndex1].ColumnName;
+            string column2 = dt.Columns[columnIndex2].ColumnName;
 
             for (int k = 0; k < dt.Rows.Count; k++)
             {
@@ -2792,7 +2791,7 @@ namespace ProjectA.ClientHost
             }
             else
             {
-                string column = Resources.TimeLine.ToString();
+                string column = Resources.TimeLine;
                 File.WriteAllText(timeLinePath, column);
                 LoadCommand(timeLinePath);
             }
@@ -2808,7 +2807,7 @@ namespace ProjectA.ClientHost
             aTimer.Interval = 1000 * elapsedEvent;
             aTimer.Enabled = true;
 
-            aTimer.SynchronizingObject = (ISynchronizeInvoke)this;
+            aTimer.SynchronizingObject = this;
 
             LogMessageToListBox(listLog, "World Trading Hour Indicator Loaded.");
         }
@@ -3169,12 +3168,12 @@ namespace ProjectA.ClientHost
                     }
 
 
-                    int paddingLength = worldTimeTextList[loopNumber].ToString().Length;
+                    int paddingLength = worldTimeTextList[loopNumber].Length;
                     int requredPaddingNumber2 = maxTextLength - paddingLength + 1;
 
                     if (requredPaddingNumber2 < 0) { requredPaddingNumber2 = 0; }
 
-                    string timeLine = worldTimeTextList[loopNumber].ToString() + GetPadding(requredPaddingNumber2) + ": " + dtKind.ToString("yyyy-MM-dd  HH:mm   ddd");
+                    string timeLine = worldTimeTextList[loopNumber] + GetPadding(requredPaddingNumber2) + ": " + dtKind.ToString("yyyy-MM-dd  HH:mm   ddd");
                     this.dataGridView2.Rows[k].HeaderCell.Value = timeLine;
                     loopNumber++;
                 }

@@ -361,7 +361,7 @@ namespace ProjectA.ClientHost
                     string ticks = dtMes[1].Trim();
                     string ipAddress = dtMes[2].Trim();
                     string portNumber = dtMes[3].Trim();
-                    string tempGiftedCoin3 = dtMes[4].Trim();
+                    string giftedCoins = dtMes[4].Trim();
                     downloadFolderPath = dtMes[7].Trim();
                     downloadFilePath = dtMes[8].Trim();
                     marketInfoAddress = downloadFolderPath + downloadFilePath;
@@ -375,7 +375,7 @@ namespace ProjectA.ClientHost
 
                         if (isConnected == true)
                         {
-                            if (int.TryParse(tempGiftedCoin3, out GlobalVariable.giftedCoinsTotal))
+                            if (int.TryParse(giftedCoins, out GlobalVariable.giftedCoinsTotal))
                             {
                                 LogMessageToListBox(listLog, "Gifted Social Coins Total: " + GlobalVariable.giftedCoinsTotal);
                             }
@@ -1369,8 +1369,8 @@ namespace ProjectA.ClientHost
                                 string months = "";
                                 string years = "";
 
-                                string totalAcitvation = dt[7];
-                                string usedAcitvation = dt[8];
+                                string totalActivationText = dt[7];
+                                string usedActivationText = dt[8];
                                 string versionNumber = dt[9];
 
                                 string installNote = dt[10];
@@ -1412,17 +1412,17 @@ namespace ProjectA.ClientHost
                                         installNoteList.Add(installNote);
                                         userOrderInfoList.Add(orderStatus);
 
-                                        int totalActivation_32 = 0;
-                                        int usedActivation_32 = -1;
-                                        double productVersionNumber_32 = -1;
+                                        int totalActivation = 0;
+                                        int usedActivation = -1;
+                                        double productVersionNumber = -1;
 
-                                        if (int.TryParse(totalAcitvation, out totalActivation_32)) { totalActivationList.Add(totalActivation_32); }
+                                        if (int.TryParse(totalActivationText, out totalActivation)) { totalActivationList.Add(totalActivation); }
                                         else { totalActivationList.Add(0); }
 
-                                        if (int.TryParse(usedAcitvation, out usedActivation_32)) { usedActivationList.Add(usedActivation_32); }
+                                        if (int.TryParse(usedActivationText, out usedActivation)) { usedActivationList.Add(usedActivation); }
                                         else { usedActivationList.Add(-1); }
 
-                                        if (double.TryParse(versionNumber, NumberStyles.Any, CultureInfo.InvariantCulture, out productVersionNumber_32)) { productVersionNumberList.Add(productVersionNumber_32); }
+                                        if (double.TryParse(versionNumber, NumberStyles.Any, CultureInfo.InvariantCulture, out productVersionNumber)) { productVersionNumberList.Add(productVersionNumber); }
                                         else { productVersionNumberList.Add(-1); }
 
                                         int checkOut = FindText2D(this.userOrderInfo1, 0, uOrderID, 1, pCode);
@@ -2407,12 +2407,12 @@ namespace ProjectA.ClientHost
                         string destFolder = folders[i] + "\\" + MQLMainFolderName + "\\" + MQLSubFolderName + "\\";
                         if (Directory.Exists(destFolder))
                         {
-                            string fRepositoryFileName_x99 = destFolder + fileName;
+                            string destFileName = destFolder + fileName;
                             totalFolderCount++;
 
                             try
                             {
-                                System.IO.File.Copy(filePath, fRepositoryFileName_x99, true);
+                                System.IO.File.Copy(filePath, destFileName, true);
                                 successCopy++;
                             }
                             catch (Exception ex)
@@ -2856,13 +2856,13 @@ namespace ProjectA.ClientHost
 
                             if (highestNumber >= 5)
                             {
-                                Color convertedColor_32 = Color.Black;
+                                Color convertedColor = Color.Black;
                                 if (CheckValidFormatHtmlColor(htmlColor))
                                 {
-                                    convertedColor_32 = System.Drawing.ColorTranslator.FromHtml(htmlColor);
+                                    convertedColor = System.Drawing.ColorTranslator.FromHtml(htmlColor);
                                 }
 
-                                AddTradingHours(worldText, convertedColor_32, iStartHour, iStartMin, iEndHour, iEndMin, iOffset);
+                                AddTradingHours(worldText, convertedColor, iStartHour, iStartMin, iEndHour, iEndMin, iOffset);
                                 worldTimeTextList.Add(worldText);
                                 offsetList.Add(iOffset);
 
@@ -2893,7 +2893,7 @@ namespace ProjectA.ClientHost
         {
             try
             {
-                Color convertedColor_32 = System.Drawing.ColorTranslator.FromHtml(inputColor);
+                Color convertedColor = System.Drawing.ColorTranslator.FromHtml(inputColor);
                 return (true);
             }
             catch (Exception)

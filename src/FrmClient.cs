@@ -203,7 +203,7 @@ namespace ProjectA.ClientHost
                     }
                 }
 
-                int missingFileCount = CopyvmProductFileToLibraries2();
+                int missingFileCount = CountMissingvmProductFiles();
                 LogMessageToListBox(listLog, "Missing vmProduct File: " + missingFileCount);
                 CopyvmProductFileToLibraries();
 
@@ -1347,16 +1347,16 @@ namespace ProjectA.ClientHost
                 {
                     for (int j = 0; j < dt1.Length; j++)
                     {
-                        string parent = dt1[j];
+                        string record = dt1[j];
 
                         //License,OrderID,OrderStatus,PurchaseDate,productCode,,productName,totalActivation,usedActivation,versionNumber,installNote,skuPostfix
-                        string[] dt = parent.Split(new char[] { ',' });
+                        string[] dt = record.Split(new char[] { ',' });
                         if (dt.Length >= 12)
                         {
 
-                            string eaValue = dt[0];
+                            string recordType = dt[0];
 
-                            if (eaValue.ToLower() == "license")
+                            if (recordType.ToLower() == "license")
                             {
                                 string uOrderID = dt[1].Trim();
                                 string orderStatus = dt[2].Trim();
@@ -2352,10 +2352,10 @@ namespace ProjectA.ClientHost
             for (int k = 0; k < dt.Rows.Count; k++)
             {
                 DataRow dr = dt.Rows[k];
-                string sku = dr[column1].ToString().Trim();
-                string ticks = dr[column2].ToString().Trim();
+                string text1 = dr[column1].ToString().Trim();
+                string text2 = dr[column2].ToString().Trim();
 
-                if (sku == value1 && ticks == value2)
+                if (text1 == value1 && text2 == value2)
                 {
                     return k;
                 }
@@ -2535,7 +2535,7 @@ namespace ProjectA.ClientHost
 
         }
 
-        private int CopyvmProductFileToLibraries2()
+        private int CountMissingvmProductFiles()
         {
             string userCommonfolder = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             string searchFolder = System.IO.Path.Combine(userCommonfolder, @"MetaQuotes\Terminal");
@@ -2846,15 +2846,15 @@ namespace ProjectA.ClientHost
                             int iEndMin = 0;
                             int iOffset = 0;
 
-                            int highestNumber = 0;
+                            int parsedNumberCount = 0;
 
-                            if (int.TryParse(startHour, out iStartHour)) { highestNumber++; }
-                            if (int.TryParse(startMin, out iStartMin)) { highestNumber++; }
-                            if (int.TryParse(endHour, out iEndHour)) { highestNumber++; }
-                            if (int.TryParse(endMin, out iEndMin)) { highestNumber++; }
-                            if (int.TryParse(offsetHour, out iOffset)) { highestNumber++; }
+                            if (int.TryParse(startHour, out iStartHour)) { parsedNumberCount++; }
+                            if (int.TryParse(startMin, out iStartMin)) { parsedNumberCount++; }
+                            if (int.TryParse(endHour, out iEndHour)) { parsedNumberCount++; }
+                            if (int.TryParse(endMin, out iEndMin)) { parsedNumberCount++; }
+                            if (int.TryParse(offsetHour, out iOffset)) { parsedNumberCount++; }
 
-                            if (highestNumber >= 5)
+                            if (parsedNumberCount >= 5)
                             {
                                 Color convertedColor = Color.Black;
                                 if (CheckValidFormatHtmlColor(htmlColor))

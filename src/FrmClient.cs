@@ -983,17 +983,12 @@ namespace ProjectA.ClientHost
                     }
 
                     //Create Right Mouse Menu
-                    MenuItem[] childen1 = new MenuItem[] { new MenuItem("Install Product (Step 1)", new EventHandler(cmdActivate_B_Click)) };
-                    MenuItem[] childen2 = new MenuItem[] { new MenuItem("Download Product (Step 2)", new EventHandler(cmdProductDownload_B_Click)) };
-                    MenuItem[] childen3 = new MenuItem[] { new MenuItem("Remove Alert", new EventHandler(this.cmdRemoveAlert_B_Click)) };
-                    MenuItem[] childen4 = new MenuItem[] { new MenuItem("Open Product Folder", new EventHandler(this.openInstalledFolder)) };
-
                     ContextMenu cm = new ContextMenu();
 
-                    cm.MenuItems.Add(childen1[0]);
-                    cm.MenuItems.Add(childen2[0]);
-                    cm.MenuItems.Add(childen3[0]);
-                    cm.MenuItems.Add(childen4[0]);
+                    cm.MenuItems.Add(new MenuItem("Install Product (Step 1)", new EventHandler(cmdActivate_B_Click)));
+                    cm.MenuItems.Add(new MenuItem("Download Product (Step 2)", new EventHandler(cmdProductDownload_B_Click)));
+                    cm.MenuItems.Add(new MenuItem("Remove Alert", new EventHandler(this.cmdRemoveAlert_B_Click)));
+                    cm.MenuItems.Add(new MenuItem("Open Product Folder", new EventHandler(this.openInstalledFolder)));
 
                     cm.Show(listView1, new System.Drawing.Point(e.X, e.Y));
                 }

@@ -1586,10 +1586,8 @@ namespace ProjectA.ClientHost
             productSKUPostFixDifferentiationList = new List<string>();
         }
 
-        public void LoadMarketInfo(string downloadFile)
+        public void LoadMarketInfo(string isDownload)
         {
-            string isDownload = downloadFile;
-
             if (isDownload == "True")
             {
                 bool downloaded = DownloadMarketFile(marketInfoAddress, GlobalVariable.marketInfoFilePath);
@@ -3189,9 +3187,7 @@ namespace ProjectA.ClientHost
 
         private DateTime GetTimeByGMTOffset(int offset)
         {
-            int hourDiffInt = offset;
-
-            var nowInGmt = DateTime.UtcNow.AddHours(hourDiffInt);
+            var nowInGmt = DateTime.UtcNow.AddHours(offset);
 
             if (TimeZoneInfo.Local.IsDaylightSavingTime(nowInGmt)) { nowInGmt = nowInGmt.AddHours(1); }
             return nowInGmt;
